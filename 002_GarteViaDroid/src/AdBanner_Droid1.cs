@@ -1,0 +1,56 @@
+using GarteVia.Classes;
+using Xamarin.Forms.Platform.Android;
+
+using Android.Gms.Ads;
+using GarteVia.Droid;
+using Xamarin.Forms;
+
+[assembly:ExportRenderer(typeof(AdBanner1), typeof(AdBanner_Droid1) )]
+
+namespace GarteVia.Droid
+{
+    /// <summary>
+    /// Renders the shared AdBanner1 element as a Google Mobile Ads AdView, mapping its size enum to
+    /// an AdSize.
+    /// </summary>
+    public class AdBanner_Droid1 : ViewRenderer
+    {
+        Android.Content.Context context;
+        public AdBanner_Droid1(Android.Content.Context _context) : base(_context)
+        {
+            context = _context;
+        }
+
+        protected override void OnElementChanged(ElementChangedEventArgs<View> e)
+        {
+            base.OnElementChanged(e);
+            // Builds the ad view only on first attach; a later element swap keeps the existing
+            // native control.
+            if (e.OldElement == null)
+            {
+                var testAdView = new AdView(base.Context);
+
+                var adSize = ((AdBanner1)Element).Size;
+                switch (adSize)
+                {
+                    case AdBanner1.Sizes.Banner: testAdView.AdSize = AdSize.Banner; break;
+                    case AdBanner1.Sizes.LargeBanner: testAdView.AdSize = AdSize.LargeBanner; break;
+                    case AdBanner1.Sizes.MediumRectangle: testAdView.AdSize = AdSize.MediumRectangle; break;
+                    case AdBanner1.Sizes.FullBanner: testAdView.AdSize = AdSize.FullBanner; break;
+                    case AdBanner1.Sizes.LeaderBoard: testAdView.AdSize = AdSize.Leaderboard; break;
+                    case AdBanner1.Sizes.SmartBanner: testAdView.AdSize = AdSize.SmartBanner; break;
+                    // Any size value not listed falls back to the standard banner.
+                    default: testAdView.AdSize = AdSize.Banner; break;
+
+                }
+
+                testAdView.AdUnitId = "ca-app-pub-0000000000000000/0000000000";
+                var requestbuilder = new AdRequest.Builder();
+                testAdView.LoadAd(requestbuilder.Build());
+                // The ad request is started before the view is handed to Forms, so loading may
+                // finish after it is placed.
+                SetNativeControl(testAdView);
+            }
+        }
+    }
+}

@@ -1,0 +1,181 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Threading.Tasks;
+using Android.Widget;
+using GarteVia.Models;
+using SQLite;
+using Xamarin.Essentials;
+
+namespace GarteVia.Droid
+{
+    /// <summary>
+    /// SQLite access over the bundled database copied into the app's personal folder.
+    /// </summary>
+    public class ISQLite_Android : ISQLite
+    {
+        public static string Query;
+        string fileName = "rahukaaldatabase";
+
+        SQLiteConnection con;
+        string copyToLocationPath;
+        long _backPressedTime;
+        public static string chogadiacolor;
+        string countryname;
+
+        public SQLiteConnection GetConnectionWithCreateDatabase()
+        {
+            // The copy is started but not awaited, so on first launch the connection can open
+            // before the file is fully written.
+            var v = connectionAsync().IsCompleted;
+            con = new SQLiteConnection(copyToLocationPath);
+
+            return con;
+        }
+
+        public string GetCountryName(int countryid)
+        {
+            Query = "SELECT  name FROM astrocountry Where id=?";
+
+            // When several rows match, the last name wins; with no rows the name from the previous
+            // call is returned.
+            List<Models.GetData.CountryList> result = con.Query<Models.GetData.CountryList>(Query, countryid);
+            foreach (var param in result)
+            {
+                countryname = param.name;
+            }
+
+            return countryname;
+        }
+
+        
+
+        public async Task connectionAsync()
+        {
+            copyToLocationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), fileName);
+           Stream stream =  await FileSystem.OpenAppPackageFileAsync(fileName);
+            // The bundled file is copied only once, so later changes stay in the local copy.
+            if (!System.IO.File.Exists(copyToLocationPath))
+            {
+                using (var assetStream = await FileSystem.OpenAppPackageFileAsync(fileName))
+                using (var fileStream = new FileStream(copyToLocationPath, FileMode.Create, FileAccess.Write))
+                    await assetStream.CopyToAsync(fileStream);
+            }
+        }
+
+        public void CloseAppWithToast()
+        {
+            // A second back press within 2000 ms kills the process; otherwise a toast is shown,
+            // and each press restarts the window.
+            if (_backPressedTime + 2 * 1000 > DateTimeOffset.Now.ToUnixTimeMilliseconds())
+            {
+                Process.GetCurrentProcess().Kill();
+            }
+            else
+            {
+                var context = (MainActivity)Xamarin.Forms.Forms.Context;
+                Toast.MakeText(context, "Press back again to exit", ToastLength.Short).Show();
+            }
+
+            _backPressedTime = DateTimeOffset.Now.ToUnixTimeMilliseconds();
+        }
+
+      
+
+      
+
+        /// <summary>
+        /// Both parameters are ignored except ischecked, which is written to the single row with ID
+        /// 1.
+        /// </summary>
+        public void setchogadiaalarm(string value, bool ischecked)
+        {
+            Query = " UPDATE rahuchecked SET ischecked =?  WHERE ID=1";
+            int result = con.Execute(Query, ischecked);
+        }
+        public List<GetDirection> GetDirectionById(int Id)
+        {
+            Query = "SELECT id, name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  id =?";
+            List<GetDirection> result = con.Query<GetDirection>(Query, Id);
+            return result;
+
+        }
+
+        public List<GetDirection> FindDirection(string str)
+        {
+            Query = "SELECT id, CountryID, name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  name Like ?";
+            // Matches any city whose name contains the text; an empty string matches every city.
+            List<GetDirection> result = con.Query<GetDirection>(Query, "%" + str + "%");
+            return result;
+
+        }
+
+        public void checkchogadiaalarm()
+        {
+            Query = "SELECT ischecked FROM rahuchecked WHERE ID =1";
+            List<checkalarm> result = con.Query<checkalarm>(Query);
+            // A missing row counts as unchecked.
+            if (result.Count > 0)
+            {
+                Global.rahukaal.rahuchecked = result[0].ischecked;
+            }
+            else
+            {
+                Global.rahukaal.rahuchecked = false;
+            }
+        }
+
+        /// <summary>
+        /// Despite the name this only inserts row id 1; a second insert with the same id fails if
+        /// id is a key.
+        /// </summary>
+        public int SaveDelete()
+        {
+                string Query = "INSERT INTO userdata (id,longitude,latitude,timezone,city) " +
+                "VALUES(?,?,?,?,?);";
+                int saveres = con.Execute(Query, 1, Global.rahukaal.Logitude, Global.rahukaal.Latitude, Global.rahukaal.Timezone, Global.rahukaal.city);
+                return saveres;
+            }
+
+
+        public bool IsUserexist()
+        {
+
+           string Query = "SELECT id, longitude, latitude,timezone,city FROM userdata";
+
+            try
+            {
+                List<UserExist> result1 = con.Query<UserExist>(Query);
+                if (result1.Count > 0)
+                {
+                    // If several rows exist, the global settings end up holding the last one.
+                    foreach (UserExist response in result1)
+                    {
+                        Global.rahukaal.Timezone = response.timezone;
+                        Global.rahukaal.Logitude = response.longitude;
+                        Global.rahukaal.Latitude = response.latitude;
+                        Global.rahukaal.city = response.city;
+                    }
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                throw;
+            }
+            return false;
+        }
+
+        public int Deletedata()
+        {
+          // Deletes by longitude alone, so every saved row with the same longitude is removed.
+          string  Query = "DELETE  FROM userdata  WHERE longitude =?";
+          int saveres = con.Execute(Query, Global.rahukaal.Logitude);
+            return saveres;
+        }
+
+      
+
+    }
+}
