@@ -9,7 +9,6 @@ using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using Rg.Plugins.Popup.Services;
-using ObralinDat202x;
 
 namespace GarteVia
 {

@@ -33,12 +33,12 @@ namespace GarteVia.Droid
                 var adSize = ((AdBanner1)Element).Size;
                 switch (adSize)
                 {
-                    case AdBanner1.Sizes.Banner: testAdView.AdSize = AdSize.Banner; break;
+                    case AdBanner1.Sizes.Standardbanner: testAdView.AdSize = AdSize.Banner; break;
                     case AdBanner1.Sizes.LargeBanner: testAdView.AdSize = AdSize.LargeBanner; break;
                     case AdBanner1.Sizes.MediumRectangle: testAdView.AdSize = AdSize.MediumRectangle; break;
                     case AdBanner1.Sizes.FullBanner: testAdView.AdSize = AdSize.FullBanner; break;
-                    case AdBanner1.Sizes.LeaderBoard: testAdView.AdSize = AdSize.Leaderboard; break;
-                    case AdBanner1.Sizes.SmartBanner: testAdView.AdSize = AdSize.SmartBanner; break;
+                    case AdBanner1.Sizes.Leaderboard: testAdView.AdSize = AdSize.Leaderboard; break;
+                    case AdBanner1.Sizes.SmartBannerPortrait: testAdView.AdSize = AdSize.SmartBanner; break;
                     // Any size value not listed falls back to the standard banner.
                     default: testAdView.AdSize = AdSize.Banner; break;
 

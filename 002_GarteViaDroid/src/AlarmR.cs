@@ -34,12 +34,9 @@ namespace GarteVia.Droid
                     if (rahutimimng.RahuStartTime != null || rahutimimng.RahuEndTime != null)
                     {
 
-                        // Keeps the text before the first space as a clock time, e.g. "10:30:00
-                        // AM" parses as 10:30.
-                        string startdate = rahutimimng.RahuStartTime.Split(" ")[0];
-                        TimeSpan startTime = TimeSpan.Parse(startdate);
-                        string enddate = rahutimimng.RahuEndTime.Split(" ")[0];
-                        TimeSpan EndTime = TimeSpan.Parse(enddate);
+                        // The time of day of each whole time, AM or PM, e.g. "3:18 PM" is 15:18.
+                        TimeSpan startTime = Convert.ToDateTime(rahutimimng.RahuStartTime).TimeOfDay;
+                        TimeSpan EndTime = Convert.ToDateTime(rahutimimng.RahuEndTime).TimeOfDay;
                         DateTime start = Convert.ToDateTime(rahutimimng.RahuStartTime);//For show detz specific format
                         SetStartDate = start.ToString("h:mm tt");
                         DateTime end = Convert.ToDateTime(rahutimimng.RahuEndTime);//For show detz specific format

@@ -1,6 +1,7 @@
 using Android.App;
 using Android.Content;
 using Android.OS;
+using Android.Runtime;
 using Plugin.LocalNotifications;
 namespace GarteVia.Droid
 {

@@ -8,6 +8,8 @@ using GarteVia.Models;
 using SQLite;
 using Xamarin.Essentials;
 
+[assembly: Xamarin.Forms.Dependency(typeof(GarteVia.Droid.ISQLite_Android))]
+
 namespace GarteVia.Droid
 {
     /// <summary>
@@ -26,9 +28,9 @@ namespace GarteVia.Droid
 
         public SQLiteConnection GetConnectionWithCreateDatabase()
         {
-            // The copy is started but not awaited, so on first launch the connection can open
-            // before the file is fully written.
-            var v = connectionAsync().IsCompleted;
+            // The copy runs on the thread pool and is waited for, so the connection opens a
+            // complete file without blocking on the calling thread's context.
+            Task.Run(connectionAsync).Wait();
             con = new SQLiteConnection(copyToLocationPath);
 
             return con;

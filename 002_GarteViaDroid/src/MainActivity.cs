@@ -9,7 +9,6 @@ using Android.OS;
 using Android.Runtime;
 using Android.Views;
 using Android.Widget;
-using GarteVia.UI.Views.Fonts;
 using FFImageLoading.Forms.Platform;
 using Java.Util;
 using Plugin.CurrentActivity;

@@ -3,6 +3,8 @@ using Android.Content;
 using Android.Icu.Util;
 using GarteVia.Models;
 
+[assembly: Xamarin.Forms.Dependency(typeof(GarteVia.Droid.SetAlarm))]
+
 namespace GarteVia.Droid
 {
     class SetAlarm : Interfaces.ISetAlarm

@@ -3,6 +3,8 @@ using GarteVia.Controls;
 using Xamarin.Forms.Platform.Android;
 using Android.Graphics.Drawables;
 
+[assembly: Xamarin.Forms.ExportRenderer(typeof(CustomViewCell), typeof(GarteVia.Droid.CustomRenderer.CustomViewCellRenderer))]
+
 namespace GarteVia.Droid.CustomRenderer
 {
     public class CustomViewCellRenderer : ViewCellRenderer

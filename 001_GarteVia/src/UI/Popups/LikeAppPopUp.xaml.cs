@@ -47,7 +47,7 @@ namespace GarteVia.UI.Popups
 
             await PopupNavigation.Instance.PopAsync(true);
 
-            await PopupNavigation.Instance.PushAsync(new RateAppPopUp(), true);
+            await PopupNavigation.Instance.PushAsync(new UI.Views.RatingUsPop(), true);
 
 
         }

@@ -1,8 +1,6 @@
 using System;
 using Android.Content;
-using GarteVia.UI.Details;
 using GarteVia.UI.Views;
-using GarteVia.Utils;
 using Calculator202x;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
@@ -126,8 +124,9 @@ namespace GarteVia.UI.Popups
         }
         public async Task<ApiProperty> Sendfeedback(string message, string appname, string IpAdress)
         {
-            var client = new RestClient("https://feedback.example");
-            var repAPI = new RestRequest("https://feedback.example/api/feedback");
+            string url = Environment.GetEnvironmentVariable("GARTEVIA_FEEDBACK_URL") ?? "https://feedback.example";
+            var client = new RestClient(url);
+            var repAPI = new RestRequest(url + "/api/feedback");
             repAPI.Method = Method.POST;
             repAPI.AddParameter("secret", "YOUR_FEEDBACK_SECRET");
             repAPI.AddParameter("message", message);

@@ -2,7 +2,6 @@ using System;
 using System.Threading.Tasks;
 using Android.Text.Format;
 using GarteVia.Classes;
-using GarteVia.DataBaseApi;
 using GarteVia.Models;
 using GarteVia.UI.Popups;
 using Rg.Plugins.Popup.Services;

@@ -1,4 +1,3 @@
-using GarteVia.Style;
 using Rg.Plugins.Popup.Animations;
 using Rg.Plugins.Popup.Pages;
 using Xamarin.Forms;

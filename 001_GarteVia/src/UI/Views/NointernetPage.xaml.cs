@@ -1,4 +1,3 @@
-using GarteVia.Services;
 using System;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
