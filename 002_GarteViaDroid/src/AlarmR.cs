@@ -29,8 +29,8 @@ namespace GarteVia.Droid
                 RahukaalModel rahutimimng = HomePage.GetRahuTiming();
                 if (rahutimimng != null)
                 {
-                    // Only one of the two times has to be present here, yet both are split and
-                    // parsed below; a null one throws and is swallowed by the catch.
+                    // Only one of the two times has to be present here, yet both are parsed
+                    // below; a null one reads as midnight.
                     if (rahutimimng.RahuStartTime != null || rahutimimng.RahuEndTime != null)
                     {
 
