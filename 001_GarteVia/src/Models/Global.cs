@@ -54,7 +54,7 @@ namespace GarteVia.Models
             string storeUrl = Environment.GetEnvironmentVariable("GARTEVIA_STORE_URL") ?? "http://play.google.com/store/apps/details?id=";
             var client = new RestClient(storeUrl + AppInfo.PackageName) { Timeout = 10000 };
             IRestResponse response = client.Execute(new RestRequest(Method.GET));
-            Match match = Regex.Match(response.Content ?? "", @"Current Version</div>\s*<span[^>]*>\s*([0-9][0-9.]*)\s*<");
+            Match match = Regex.Match(response.Content ?? "", @"Current Version</div>(?:\s*<[^>]+>)*\s*([0-9][0-9.]*)");
             if (match.Success && Version.TryParse(match.Groups[1].Value, out Version store)
                 && Version.TryParse(AppInfo.VersionString, out Version installed) && store > installed)
             {
