@@ -29,9 +29,8 @@ namespace GarteVia.Droid
                 RahukaalModel rahutimimng = HomePage.GetRahuTiming();
                 if (rahutimimng != null)
                 {
-                    // Only one of the two times has to be present here, yet both are parsed
-                    // below; a null one reads as midnight.
-                    if (rahutimimng.RahuStartTime != null || rahutimimng.RahuEndTime != null)
+                    // Both times have to be present here, as both are parsed below.
+                    if (rahutimimng.RahuStartTime != null && rahutimimng.RahuEndTime != null)
                     {
 
                         // The time of day of each whole time, AM or PM, e.g. "3:18 PM" is 15:18.

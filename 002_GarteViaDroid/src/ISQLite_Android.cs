@@ -56,7 +56,7 @@ namespace GarteVia.Droid
         public async Task connectionAsync()
         {
             copyToLocationPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), fileName);
-           Stream stream =  await FileSystem.OpenAppPackageFileAsync(fileName);
+           using Stream stream =  await FileSystem.OpenAppPackageFileAsync(fileName);
             // The bundled file is copied only once, so later changes stay in the local copy.
             if (!System.IO.File.Exists(copyToLocationPath))
             {

@@ -45,12 +45,14 @@ namespace GarteVia.Droid
             base.OnCreate(savedInstanceState);
 
             // Calendar starts at now with the clock set to 7:00:00.000 today; if 7:00 has passed,
-            // the first run fires at once.
+            // the first run is tomorrow's.
             Java.Util.Calendar firecal = new GregorianCalendar();
             firecal.Set(CalendarField.HourOfDay, 7);
             firecal.Set(CalendarField.Minute, 00);
             firecal.Set(CalendarField.Second, 00);
             firecal.Set(CalendarField.Millisecond, 00);
+            if (firecal.TimeInMillis < System.DateTimeOffset.Now.ToUnixTimeMilliseconds())
+                firecal.Add(CalendarField.DayOfYear, 1);
             CrossCurrentActivity.Current.Activity = this;
             var intent = new Intent(Android.App.Application.Context, typeof(AlarmR));
             // Request code 0 with UpdateCurrent replaces the alarm set on each earlier launch, so

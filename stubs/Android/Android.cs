@@ -378,12 +378,12 @@ namespace Android.Text.Format
 
 namespace Android.Icu.Util
 {
-    public enum CalendarField { HourOfDay = 11, Minute = 12, Second = 13, Millisecond = 14 }
+    public enum CalendarField { DayOfYear = 6, HourOfDay = 11, Minute = 12, Second = 13, Millisecond = 14 }
 
-    /// <summary>A calendar on the phone's clock and zone, starting at now.</summary>
+    /// <summary>A calendar on the phone's clock (Phone.Now) and zone, starting at now.</summary>
     public abstract class Calendar
     {
-        DateTime value = DateTime.Now;
+        DateTime value = Phone.Now;
 
         public long TimeInMillis => new DateTimeOffset(value).ToUnixTimeMilliseconds();
 
@@ -400,6 +400,19 @@ namespace Android.Icu.Util
             }
             value = date.AddHours(hour).AddMinutes(minute).AddSeconds(second).AddMilliseconds(millisecond);
         }
+
+        /// <summary>Moves the calendar on; days keep the clock time, as Android's do.</summary>
+        public void Add(CalendarField field, int amount)
+        {
+            switch (field)
+            {
+                case CalendarField.DayOfYear: value = value.AddDays(amount); break;
+                case CalendarField.HourOfDay: value = value.AddHours(amount); break;
+                case CalendarField.Minute: value = value.AddMinutes(amount); break;
+                case CalendarField.Second: value = value.AddSeconds(amount); break;
+                case CalendarField.Millisecond: value = value.AddMilliseconds(amount); break;
+            }
+        }
     }
 
     public class GregorianCalendar : Calendar
@@ -409,7 +422,7 @@ namespace Android.Icu.Util
 
 namespace Java.Util
 {
-    public enum CalendarField { HourOfDay = 11, Minute = 12, Second = 13, Millisecond = 14 }
+    public enum CalendarField { DayOfYear = 6, HourOfDay = 11, Minute = 12, Second = 13, Millisecond = 14 }
 
     /// <summary>Java's calendar: the same date arithmetic as Android.Icu.Util's.</summary>
     public abstract class Calendar
@@ -419,6 +432,8 @@ namespace Java.Util
         public long TimeInMillis => calendar.TimeInMillis;
 
         public void Set(CalendarField field, int amount) => calendar.Set((Android.Icu.Util.CalendarField)field, amount);
+
+        public void Add(CalendarField field, int amount) => calendar.Add((Android.Icu.Util.CalendarField)field, amount);
     }
 
     public class GregorianCalendar : Calendar

@@ -114,6 +114,29 @@ namespace GarteVia.Tests
         }
 
         [Fact]
+        public void PermissionGrantedWhenAskedAgainSavesThePosition()
+        {
+            Run.Launch();
+            Phone.GrantPermissions = false;
+            Phone.Position = (28.6139, 77.2090);
+            // The person grants the permission once the first refusal's alert is shown.
+            var person = new object();
+            MessagingCenter.Subscribe<Page, Xamarin.Forms.Internals.AlertArguments>(person, Page.AlertSignalName, (page, alert) => Phone.GrantPermissions = true);
+            try
+            {
+                Run.Click(Run.Shown, "Click here");
+            }
+            finally
+            {
+                MessagingCenter.Unsubscribe<Page, Xamarin.Forms.Internals.AlertArguments>(person, Page.AlertSignalName);
+            }
+
+            Assert.Equal("Please grant the location permission from setting", Phone.Alerts.Single().Message);
+            Assert.IsType<HomePage>(Run.Shown);
+            Assert.Equal(28.6139, Global.SQLiteConnection.Query<UserExist>("SELECT * FROM userdata").Single().latitude);
+        }
+
+        [Fact]
         public void ChangeCityDeletesTheSavedPlace()
         {
             Run.ChooseCity("Mumbai");

@@ -1,6 +1,10 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
 using GarteVia.UI.Popups;
 using GarteVia.UI.Views;
 using Rg.Plugins.Popup.Services;
@@ -43,13 +47,16 @@ namespace GarteVia.Tests
             Assert.IsType<HomePage>(Run.Shown);
         }
 
-        static string SendFeedback(string text, string url = null)
+        /// <summary>Submits the text, does <paramref name="sent"/> while the answer is awaited, and returns the alert.</summary>
+        static string SendFeedback(string text, string url = null, Action sent = null)
         {
             Environment.SetEnvironmentVariable("GARTEVIA_FEEDBACK_URL", url);
             Run.TapDrawerRow(3);
             var popup = Assert.IsType<SendFeedbackPopUp>(Run.TopPopup);
             popup.FindByName<Editor>("txtFeedback").Text = text;
             popup.FindByName<Button>("btnSubmit").SendClicked();
+            sent?.Invoke();
+            Assert.True(SpinWait.SpinUntil(() => Run.TopPopup is AlertPopUp, 10000));
             return Run.AlertText(Run.TopPopup);
         }
 
@@ -65,15 +72,45 @@ namespace GarteVia.Tests
             Assert.EndsWith("\tPlease add Pune", File.ReadAllText(log).Trim());
             Assert.StartsWith("rahukaal\t", File.ReadAllText(log));
             Assert.Equal(2, PopupNavigation.Instance.PopupStack.Count);
+            Assert.True(PopupNavigation.Instance.PopupStack[0].IsVisible);
         }
 
         [Fact]
-        public void AFeedbackPostThatIsRefusedEndsInTheGenericError()
+        public void OnASlowNetworkTheLoadingScreenShowsUntilTheAnswer()
         {
             Run.ChooseCity("Mumbai");
-            using var service = new Server(Run.FreePort(), Path.GetTempFileName(), secret: "another secret");
+            string url = "http://127.0.0.1:" + Run.FreePort();
+            using var listener = new HttpListener();
+            listener.Prefixes.Add(url + "/");
+            listener.Start();
+            var answer = new ManualResetEventSlim();
+            Task.Run(() =>
+            {
+                var context = listener.GetContext();
+                answer.Wait(3000);
+                var body = Encoding.UTF8.GetBytes("{\"result\":true}");
+                context.Response.OutputStream.Write(body, 0, body.Length);
+                context.Response.Close();
+            });
 
-            Assert.Equal("Error: Something went wrong, please try again after sometime", SendFeedback("Please add Pune", service.Url));
+            string alert = SendFeedback("Please add Pune", url, () =>
+            {
+                Assert.IsType<LoadScreen>(Run.TopPopup);
+                answer.Set();
+            });
+
+            Assert.Equal("Success: Thanks for your Suggestion", alert);
+        }
+
+        [Theory]
+        [InlineData("another secret", "")]
+        [InlineData("YOUR_FEEDBACK_SECRET", "/no/such/page")]
+        public void AFeedbackPostThatIsRefusedOrNotUnderstoodEndsInTheGenericError(string secret, string path)
+        {
+            Run.ChooseCity("Mumbai");
+            using var service = new Server(Run.FreePort(), Path.GetTempFileName(), secret: secret);
+
+            Assert.Equal("Error: Something went wrong, please try again after sometime", SendFeedback("Please add Pune", service.Url + path));
         }
 
         [Fact]

@@ -15,7 +15,9 @@ namespace GarteVia.Tests
         [Fact]
         public void FirstLaunchOpensCitySelectionOnTheUpgradedDatabase()
         {
-            Run.Launch();
+            // A zone where it is now past noon: today's 7:00 has gone by.
+            int offset = 12 - DateTime.UtcNow.Hour;
+            Run.Launch(zone: "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
 
             Assert.IsType<SelectCityPage>(Run.Shown);
             Assert.True(File.Exists(Path.Combine(Run.Home, "Documents", "rahukaaldatabase")));
@@ -23,7 +25,7 @@ namespace GarteVia.Tests
             Assert.Equal(1, ApplikeModel.Get().LikeCount);
             Assert.Equal(DateTime.Now.ToString("dd/MM/yyyy"), AppUpdateModel.Get().ShowDate);
             var daily = Phone.Alarms.Single(a => a.Receiver == typeof(AlarmR));
-            Assert.Equal(DateTime.Today.AddHours(7), daily.At);
+            Assert.Equal(DateTime.Today.AddDays(1).AddHours(7), daily.At);
             Assert.Equal(86400000, daily.IntervalMillis);
         }
 

@@ -13,9 +13,10 @@ namespace GarteVia.Tests
         {
             // New Delhi kept on a phone at UTC+10: its Rahukaal falls after noon every day.
             Run.ChooseCity("New Delhi", "Etc/GMT-10");
-            var today = DateTime.Today;
+            var morning = Phone.Alarms.Single(a => a.Receiver == typeof(AlarmR)).At;
+            var today = morning.Date;
 
-            Phone.FireAlarms(today.AddHours(7));
+            Phone.FireAlarms(morning);
 
             var daily = Phone.Notifications[101];
             Assert.Equal("Today's Rahukaal Timing", daily.Title);

@@ -15,9 +15,8 @@ namespace GarteVia.UI.Popups
 
         public async Task LoadInterface()
         {
-            // The Task is not awaited by the constructor, so the labels may still show their XAML
-            // text for a moment.
-            await Task.Run(async () =>
+            // The texts are set on the main thread, the only one Android lets change a view.
+            await Xamarin.Forms.Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = " GarteVia";
 

@@ -34,7 +34,7 @@ namespace GarteVia.UI.Popups
         }
         public async Task LoadInterface()
         {
-            await Task.Run(async () =>
+            await Device.InvokeOnMainThreadAsync(() =>
             {
                 lblHeading.Text = "GarteVia";
                 lblSubheading.Text = "Tell us what we can improve";
@@ -110,6 +110,7 @@ namespace GarteVia.UI.Popups
                         await PopupNavigation.Instance.PopAsync(true);
                         await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", "Something went wrong, please try again after sometime"), true);
                     }
+                    feedback.IsVisible = true;
                 }
                 else
                 {
@@ -132,7 +133,7 @@ namespace GarteVia.UI.Popups
             repAPI.AddParameter("message", message);
             repAPI.AddParameter("appname", appname);
             repAPI.AddParameter("ip", IpAdress);
-            IRestResponse responsePJ = client.Execute(repAPI);
+            IRestResponse responsePJ = await client.ExecuteAsync(repAPI);
             // RestSharp reports transport failures through ErrorMessage instead of throwing. The
             // message is passed on as Error with Posted false, so the caller shows it to the user.
             if (!string.IsNullOrEmpty(responsePJ.ErrorMessage))
@@ -140,10 +141,19 @@ namespace GarteVia.UI.Popups
                 var responsePJAPI = new ApiProperty { Posted = false, Error = responsePJ.ErrorMessage };
                 return responsePJAPI;
             }
-            JObject jsonResponse = (JObject)JsonConvert.DeserializeObject(responsePJ.Content);
-            // The reply must be JSON with a boolean "result". That value becomes Posted, and Value
-            // keeps the last one received.
-            Value = (bool)jsonResponse["result"];
+            try
+            {
+                JObject jsonResponse = (JObject)JsonConvert.DeserializeObject(responsePJ.Content);
+                // The reply must be JSON with a boolean "result". That value becomes Posted, and Value
+                // keeps the last one received.
+                Value = (bool)jsonResponse["result"];
+            }
+            catch (Exception)
+            {
+                // Any other reply (an error page, an empty body) is not posted, and, like a
+                // "result" of false, reaches the caller's generic error branch.
+                return new ApiProperty { Posted = false, Error = null };
+            }
             // Error is always null on a parsed reply. A "result" of false therefore reaches the
             // caller's generic error branch, not the error-message branch.
             var responsePJAPI1 = new ApiProperty { Posted = Value, Error = null };

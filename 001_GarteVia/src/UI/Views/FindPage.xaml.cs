@@ -65,15 +65,15 @@ namespace GarteVia.UI.Views
         /// </summary>
         public static void GetTimeZone()
         {
-            string times = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).ToString();
+            string times = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
             if (times != null)
             {
                 string time = times.ToString();
-                // The offset text has the form "hh:mm:ss", so an offset of 05:30:00 gives hour
-                // "05" and minutes "30", stored as "05.30".
+                // The offset text, without its sign, has the form "hh:mm:ss", so an offset of
+                // 05:30:00 gives hour "05" and minutes "30", stored as "05.30" ("-05.30" west).
                 string hour = time.Substring(0, 2);
                 string minits = time.Substring(3, 2);
-                timezone = hour + "." + minits;
+                timezone = (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) < TimeSpan.Zero ? "-" : "") + hour + "." + minits;
             }
         }
        
@@ -149,9 +149,10 @@ namespace GarteVia.UI.Views
                     if (!timings.Trim().StartsWith("To"))
                     {
                         // Adding 4 skips the four characters of " To ", so only the end time after
-                        // it is kept.
+                        // it is kept; with no separator, pos is 3 and lastTime keeps its value.
                         int pos = timings.LastIndexOf(" To ") + 4;
-                        lastTime = timings.Substring(pos);
+                        if (pos >= 4)
+                            lastTime = timings.Substring(pos);
                     }
                     return true;
                 }

@@ -180,10 +180,12 @@ namespace GarteVia.UI.Views
                 if (!api.Trim().StartsWith("To"))
                 {
                     // Adding 4 skips the separator itself, so the end part starts right after " To
-                    // ". The example gives "9:00 AM".
+                    // ". The example gives "9:00 AM". With no separator the index is 3, and the end
+                    // part is not taken.
                     var startday = api.LastIndexOf(" To ") + 4;
 
-                    lastTime = api.Substring(startday);
+                    if (startday >= 4)
+                        lastTime = api.Substring(startday);
                 }
                 // firstTime and lastTime are static, so a part that is not parsed keeps its value
                 // from the previous call.
@@ -228,19 +230,19 @@ namespace GarteVia.UI.Views
 
 
         {
-            // TimeSpan.ToString gives "hh:mm:ss", e.g. "05:30:00".
-            var timezone1 = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).ToString();
+            // TimeSpan.ToString gives "hh:mm:ss", e.g. "05:30:00"; the sign is put back below.
+            var timezone1 = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
 
 
 
             if (timezone1 != null)
             {
                 var utcstring = timezone1.ToString();
-                // For "05:30:00" this takes "05" and "30" and yields "05.30". The result is a
-                // string, not a decimal hour.
+                // For "05:30:00" this takes "05" and "30" and yields "05.30", and "-05.30" west of
+                // UTC. The result is a string, not a decimal hour.
                 var firstpart = utcstring.Substring(0, 2);
                 var secondpart = utcstring.Substring(3, 2);
-                timezone = firstpart + "." + secondpart;
+                timezone = (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) < TimeSpan.Zero ? "-" : "") + firstpart + "." + secondpart;
             }
         }
 
@@ -250,10 +252,9 @@ namespace GarteVia.UI.Views
             try
             {
                 var request = new GeolocationRequest(GeolocationAccuracy.Default);
-                // This call is not awaited. The location then comes from the last known fix, which
-                // can be null before any fix exists.
-                Geolocation.GetLocationAsync(request);
-                var location = await Geolocation.GetLastKnownLocationAsync();
+                // A fresh fix is awaited; the last known one serves only when no fresh fix comes.
+                var location = await Geolocation.GetLocationAsync(request)
+                    ?? await Geolocation.GetLastKnownLocationAsync();
 
                 if (location != null)
                 {

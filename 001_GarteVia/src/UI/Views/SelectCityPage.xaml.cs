@@ -227,10 +227,8 @@ namespace GarteVia.UI.Views
                         return;
                     }
                 }
-                else
                 {
-                    // Location is fetched only when the first request was granted; if the grant
-                    // comes on the second request, nothing further happens.
+                    // Reached once the first or the second request was granted.
                     Location location = await Geolocation.GetLocationAsync(new GeolocationRequest(GeolocationAccuracy.Medium));
                     if (location != null)
                     {
