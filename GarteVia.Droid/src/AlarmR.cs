@@ -54,8 +54,8 @@ namespace GarteVia.Droid
                         PendingIntent pendingIntent1 = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, intent1, PendingIntentFlags.UpdateCurrent);
                         var alarmManager = Android.App.Application.Context.GetSystemService(Context.AlarmService) as AlarmManager;
                         // Request code 1 is shared with DeleteAlarm, which cancels this same
-                        // repeating alarm; it repeats every 1,800,000 ms, i.e. 30 minutes.
-                        alarmManager.SetRepeating(AlarmType.RtcWakeup, firecal.TimeInMillis, 1800000, pendingIntent1);
+                        // repeating alarm; it repeats every 30 minutes.
+                        alarmManager.SetRepeating(AlarmType.RtcWakeup, firecal.TimeInMillis, AlarmManager.IntervalHalfHour, pendingIntent1);
 
                        
                         Android.Icu.Util.Calendar firecal1 = new GregorianCalendar();

@@ -23,9 +23,8 @@ namespace GarteVia.Droid
 
             AlarmManager manager = Application.Context.GetSystemService(Context.AlarmService) as AlarmManager;
 
-            // 1000*60*60*24 = 86,400,000 ms, one day. If 8:00 has already passed today, the first
-            // alarm fires at once.
-            manager.SetRepeating(AlarmType.RtcWakeup, dt.TimeInMillis, 1000*60*60*24, pendingIntent);
+            // Repeats every day. If 8:00 has already passed today, the first alarm fires at once.
+            manager.SetRepeating(AlarmType.RtcWakeup, dt.TimeInMillis, AlarmManager.IntervalDay, pendingIntent);
         }
     }
 

@@ -258,6 +258,8 @@ namespace Android.App
 
     public sealed class AlarmManager
     {
+        public const long IntervalHalfHour = 1800000;
+
         public const long IntervalDay = 86400000;
 
         public void Set(AlarmType type, long triggerAtMillis, PendingIntent operation) => Phone.Arm(triggerAtMillis, 0, operation);
