@@ -45,7 +45,6 @@ namespace GarteVia.UI.Popups
         }
         public void GetLocalIPAddress()
         {
-            var host = Dns.GetHostEntry(Dns.GetHostName());
             // Takes the first address the host name resolves to.
             var ip = Dns.GetHostAddresses(Dns.GetHostName()).FirstOrDefault();
             if (ip != null)
@@ -59,12 +58,7 @@ namespace GarteVia.UI.Popups
             // alert.
             if (!string.IsNullOrEmpty(txtFeedback.Text))
             {
-                var task = new ApiProperty();
-                string Message = txtFeedback.Text;
-                string Appname = ("rahukaal");
-                task = await Sendfeedback(Message, Appname, IpAdress);
-                return task;
-
+                return await Sendfeedback(txtFeedback.Text, "rahukaal", IpAdress);
             }
             return null;
         }
@@ -78,11 +72,10 @@ namespace GarteVia.UI.Popups
                     // The popup content is hidden while the loading screen is shown.
                     feedback.IsVisible = false;
                     await PopupNavigation.Instance.PushAsync(new LoadScreen(), true);
-                    ApiProperty task = new ApiProperty();
                     // This must run before load(), because load() sends whatever IpAdress holds.
                     // If the lookup finds no address, the previous value, or null, is sent.
                     GetLocalIPAddress();
-                    task = await load();
+                    ApiProperty task = await load();
                     if (task != null)
                     {
                         // Success requires both a posted flag and no error text.
@@ -138,8 +131,7 @@ namespace GarteVia.UI.Popups
             // message is passed on as Error with Posted false, so the caller shows it to the user.
             if (!string.IsNullOrEmpty(responsePJ.ErrorMessage))
             {
-                var responsePJAPI = new ApiProperty { Posted = false, Error = responsePJ.ErrorMessage };
-                return responsePJAPI;
+                return new ApiProperty { Posted = false, Error = responsePJ.ErrorMessage };
             }
             try
             {
@@ -156,8 +148,7 @@ namespace GarteVia.UI.Popups
             }
             // Error is always null on a parsed reply. A "result" of false therefore reaches the
             // caller's generic error branch, not the error-message branch.
-            var responsePJAPI1 = new ApiProperty { Posted = Value, Error = null };
-            return responsePJAPI1;
+            return new ApiProperty { Posted = Value, Error = null };
         }
         private void btnClose_Clicked(object sender, EventArgs e)
         {

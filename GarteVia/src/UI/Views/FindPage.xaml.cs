@@ -52,10 +52,8 @@ namespace GarteVia.UI.Views
             {
                 // Convert.ToDateTime parses with the current culture; only the time part is shown,
                 // as "h:mm tt".
-                DateTime time = Convert.ToDateTime(result.RahuStartTime);
-                SetStarttime = time;
-                DateTime time1 = Convert.ToDateTime(result.RahuEndTime);
-                setendtime = time1;
+                SetStarttime = Convert.ToDateTime(result.RahuStartTime);
+                setendtime = Convert.ToDateTime(result.RahuEndTime);
                 return true;
             }
             return false;
@@ -68,11 +66,10 @@ namespace GarteVia.UI.Views
             string times = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
             if (times != null)
             {
-                string time = times.ToString();
                 // The offset text, without its sign, has the form "hh:mm:ss", so an offset of
                 // 05:30:00 gives hour "05" and minutes "30", stored as "05.30" ("-05.30" west).
-                string hour = time.Substring(0, 2);
-                string minits = time.Substring(3, 2);
+                string hour = times.Substring(0, 2);
+                string minits = times.Substring(3, 2);
                 timezone = (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) < TimeSpan.Zero ? "-" : "") + hour + "." + minits;
             }
         }
@@ -82,12 +79,11 @@ namespace GarteVia.UI.Views
             GetSelectDate();
             if (GetData("he"))
             {
-                RahukaalModel rahutal = new RahukaalModel()
+                return new RahukaalModel()
                 {
                     RahuStartTime = firstTime,
                     RahuEndTime = lastTime
                 };
-                return rahutal;
             }
             return null;
         }
@@ -179,7 +175,7 @@ namespace GarteVia.UI.Views
         /// </summary>
         private void ImageButton_Clicked(object sender, EventArgs e)
         {
-            ((Application.Current.MainPage as NavigationPage).CurrentPage as MasterDetailPage).IsPresented = true; ;
+            ((Application.Current.MainPage as NavigationPage).CurrentPage as MasterDetailPage).IsPresented = true;
         }
 
         private async void Back_Clicked(object sender, EventArgs e)
@@ -187,7 +183,7 @@ namespace GarteVia.UI.Views
             // The shared date is reset to today before HomePage is pushed, so the next calculation
             // uses today's date.
             Global.rahukaal.DateTimenow = DateTime.Today;
-            await Navigation.PushAsync(new HomePage(),false); ;
+            await Navigation.PushAsync(new HomePage(),false);
         }
         private async void LogoClick(object sender, EventArgs e)
         {

@@ -101,10 +101,8 @@ namespace GarteVia.UI.Views
             // DateTime.MinValue on the first run.
             if (Rahu != null)
             {
-                DateTime time1 = Convert.ToDateTime(Rahu.RahuStartTime);
-                SetStarttime = time1;
-                DateTime time2 = Convert.ToDateTime(Rahu.RahuEndTime);
-                setendtime = time2;
+                SetStarttime = Convert.ToDateTime(Rahu.RahuStartTime);
+                setendtime = Convert.ToDateTime(Rahu.RahuEndTime);
                 
             }
         }
@@ -132,8 +130,7 @@ namespace GarteVia.UI.Views
         //Get Today Date
         public static void GetToday()
         {
-            var dates = DateTime.Now;
-            Global.rahukaal.DateTimenow = dates;
+            Global.rahukaal.DateTimenow = DateTime.Now;
 
         
 
@@ -217,9 +214,9 @@ namespace GarteVia.UI.Views
         {
 
             DateTime time = DateTime.Now;
-            day = Convert.ToInt32(time.Day.ToString());
-            month = Convert.ToInt32(time.Month.ToString());
-            year = Convert.ToInt32(time.Year.ToString());
+            day = time.Day;
+            month = time.Month;
+            year = time.Year;
             
 
 
@@ -237,11 +234,10 @@ namespace GarteVia.UI.Views
 
             if (timezone1 != null)
             {
-                var utcstring = timezone1.ToString();
                 // For "05:30:00" this takes "05" and "30" and yields "05.30", and "-05.30" west of
                 // UTC. The result is a string, not a decimal hour.
-                var firstpart = utcstring.Substring(0, 2);
-                var secondpart = utcstring.Substring(3, 2);
+                var firstpart = timezone1.Substring(0, 2);
+                var secondpart = timezone1.Substring(3, 2);
                 timezone = (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) < TimeSpan.Zero ? "-" : "") + firstpart + "." + secondpart;
             }
         }
@@ -258,8 +254,8 @@ namespace GarteVia.UI.Views
 
                 if (location != null)
                 {
-                    longitude = Convert.ToDouble(location.Longitude);
-                    latitude = Convert.ToDouble(location.Latitude);
+                    longitude = location.Longitude;
+                    latitude = location.Latitude;
                     return true;
 
                 }
@@ -271,7 +267,7 @@ namespace GarteVia.UI.Views
             }
             catch (Exception ex)
             {
-                await DisplayAlert("Something Went Wrong", ex.Message.ToString(), "Ok");
+                await DisplayAlert("Something Went Wrong", ex.Message, "Ok");
                 return false;
             }
 
@@ -292,7 +288,6 @@ namespace GarteVia.UI.Views
 
         private void DatePicker_DateSelected(object sender, DateChangedEventArgs e)
         {
-            var date = DatePickerC.Date;
         }
 
 

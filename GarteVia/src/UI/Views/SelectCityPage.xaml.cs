@@ -149,8 +149,7 @@ namespace GarteVia.UI.Views
         /// </summary>
         public static void GetTodayDate()
         {
-            DateTime timenow = DateTime.Now;
-            Global.rahukaal.DateTimenow = timenow;
+            Global.rahukaal.DateTimenow = DateTime.Now;
         }
 
         /// <summary>
@@ -170,8 +169,7 @@ namespace GarteVia.UI.Views
             var data1 = x.Substring(0, 2);
             var data2 = x.Substring(3, 2);
             // Minutes are kept as written, so a 30-minute offset gives ".30", not ".5".
-            string data = (offset < TimeSpan.Zero ? "-" : "") + data1 + "." + data2;
-            Global.rahukaal.Timezone = data;
+            Global.rahukaal.Timezone = (offset < TimeSpan.Zero ? "-" : "") + data1 + "." + data2;
         }
 
         /// <summary>
@@ -232,8 +230,8 @@ namespace GarteVia.UI.Views
                     Location location = await Geolocation.GetLocationAsync(new GeolocationRequest(GeolocationAccuracy.Medium));
                     if (location != null)
                     {
-                        Global.rahukaal.Latitude = Convert.ToDouble(location.Latitude);
-                        Global.rahukaal.Logitude = Convert.ToDouble(location.Longitude);
+                        Global.rahukaal.Latitude = location.Latitude;
+                        Global.rahukaal.Logitude = location.Longitude;
                         // An empty city name marks that coordinates came from the device, not the
                         // list.
                         Global.rahukaal.city = "";
@@ -255,21 +253,18 @@ namespace GarteVia.UI.Views
                     }
                 }
             }
-            catch (Xamarin.Essentials.FeatureNotSupportedException fnsEx)
+            catch (Xamarin.Essentials.FeatureNotSupportedException)
             {
-                 _ = fnsEx;
                 await DisplayAlert("fnsEx, ", "This Feature  is not supported", "ok");
                 await Navigation.PushAsync(new SelectCityPage());
             }
-            catch (Xamarin.Essentials.PermissionException pEx)
+            catch (Xamarin.Essentials.PermissionException)
             {
-                _ = pEx;
                 await DisplayAlert("pEx, ", "permission  denied  Select city manually", "ok");
                 await Navigation.PushAsync(new SelectCityPage());
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                _ = ex;
                 await DisplayAlert("pEx, ", " Unable to Fetch location", "ok");
                 await Navigation.PushAsync(new SelectCityPage());
             }
