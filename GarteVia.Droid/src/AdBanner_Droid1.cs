@@ -45,8 +45,7 @@ namespace GarteVia.Droid
                 }
 
                 testAdView.AdUnitId = "ca-app-pub-0000000000000000/0000000000";
-                var requestbuilder = new AdRequest.Builder();
-                testAdView.LoadAd(requestbuilder.Build());
+                testAdView.LoadAd(new AdRequest.Builder().Build());
                 // The ad request is started before the view is handed to Forms, so loading may
                 // finish after it is placed.
                 SetNativeControl(testAdView);

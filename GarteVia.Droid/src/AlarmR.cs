@@ -36,10 +36,8 @@ namespace GarteVia.Droid
                         // The time of day of each whole time, AM or PM, e.g. "3:18 PM" is 15:18.
                         TimeSpan startTime = Convert.ToDateTime(rahutimimng.RahuStartTime).TimeOfDay;
                         TimeSpan EndTime = Convert.ToDateTime(rahutimimng.RahuEndTime).TimeOfDay;
-                        DateTime start = Convert.ToDateTime(rahutimimng.RahuStartTime);//For show detz specific format
-                        SetStartDate = start.ToString("h:mm tt");
-                        DateTime end = Convert.ToDateTime(rahutimimng.RahuEndTime);//For show detz specific format
-                        SetEndDate = end.ToString("h:mm tt");
+                        SetStartDate = Convert.ToDateTime(rahutimimng.RahuStartTime).ToString("h:mm tt");
+                        SetEndDate = Convert.ToDateTime(rahutimimng.RahuEndTime).ToString("h:mm tt");
                         string message = SetStartDate + " To " + SetEndDate;
                         CrossLocalNotifications.Current.Show("Today's Rahukaal Timing", message, 101);
 
@@ -65,10 +63,9 @@ namespace GarteVia.Droid
 
                         var intent2 = new Intent(Android.App.Application.Context, typeof(DeleteAlarm));
                         PendingIntent pendingIntent2 = PendingIntent.GetBroadcast(Android.App.Application.Context, 2, intent2, PendingIntentFlags.UpdateCurrent);
-                        var alarmManager1 = Android.App.Application.Context.GetSystemService(Context.AlarmService) as AlarmManager;
                         // A one-shot alarm at the end time, with request code 2, runs DeleteAlarm
                         // to stop the repeats.
-                        alarmManager1.Set(AlarmType.RtcWakeup, firecal1.TimeInMillis, pendingIntent2);
+                        alarmManager.Set(AlarmType.RtcWakeup, firecal1.TimeInMillis, pendingIntent2);
                     }
                 }
             }

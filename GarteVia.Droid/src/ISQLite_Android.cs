@@ -76,8 +76,7 @@ namespace GarteVia.Droid
             }
             else
             {
-                var context = (MainActivity)Xamarin.Forms.Forms.Context;
-                Toast.MakeText(context, "Press back again to exit", ToastLength.Short).Show();
+                Toast.MakeText(Xamarin.Forms.Forms.Context, "Press back again to exit", ToastLength.Short).Show();
             }
 
             _backPressedTime = DateTimeOffset.Now.ToUnixTimeMilliseconds();
@@ -94,13 +93,12 @@ namespace GarteVia.Droid
         public void setchogadiaalarm(string value, bool ischecked)
         {
             Query = " UPDATE rahuchecked SET ischecked =?  WHERE ID=1";
-            int result = con.Execute(Query, ischecked);
+            con.Execute(Query, ischecked);
         }
         public List<GetDirection> GetDirectionById(int Id)
         {
             Query = "SELECT id, name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  id =?";
-            List<GetDirection> result = con.Query<GetDirection>(Query, Id);
-            return result;
+            return con.Query<GetDirection>(Query, Id);
 
         }
 
@@ -108,8 +106,7 @@ namespace GarteVia.Droid
         {
             Query = "SELECT id, CountryID, name,longitude,latitude,latDir,longDir,gmtdiff FROM astrocity WHERE  name Like ?";
             // Matches any city whose name contains the text; an empty string matches every city.
-            List<GetDirection> result = con.Query<GetDirection>(Query, "%" + str + "%");
-            return result;
+            return con.Query<GetDirection>(Query, "%" + str + "%");
 
         }
 
@@ -136,8 +133,7 @@ namespace GarteVia.Droid
         {
                 string Query = "INSERT INTO userdata (id,longitude,latitude,timezone,city) " +
                 "VALUES(?,?,?,?,?);";
-                int saveres = con.Execute(Query, 1, Global.rahukaal.Logitude, Global.rahukaal.Latitude, Global.rahukaal.Timezone, Global.rahukaal.city);
-                return saveres;
+                return con.Execute(Query, 1, Global.rahukaal.Logitude, Global.rahukaal.Latitude, Global.rahukaal.Timezone, Global.rahukaal.city);
             }
 
 
@@ -173,8 +169,7 @@ namespace GarteVia.Droid
         {
           // Deletes by longitude alone, so every saved row with the same longitude is removed.
           string  Query = "DELETE  FROM userdata  WHERE longitude =?";
-          int saveres = con.Execute(Query, Global.rahukaal.Logitude);
-            return saveres;
+          return con.Execute(Query, Global.rahukaal.Logitude);
         }
 
       

@@ -20,8 +20,7 @@ namespace GarteVia.Droid
             LocationManager locationManager = (LocationManager)Forms.Context.GetSystemService(Context.LocationService);
             if (!locationManager.IsProviderEnabled(LocationManager.GpsProvider))
             {
-                Context context = Forms.Context;
-                context.StartActivity(new Intent(Android.Provider.Settings.ActionLocationSourceSettings));
+                Forms.Context.StartActivity(new Intent(Android.Provider.Settings.ActionLocationSourceSettings));
             }
 
             
