@@ -24,7 +24,7 @@ namespace GarteVia.Tests
 
             var home = Run.Shown;
             string expected = AstroManager.GetRahuKaalForDay(DateTime.Now, 5.3, "72.8777", "19.0760", "Mumbai", Calculator202x.Calculator.AyanamshName.Lahiri);
-            Assert.Equal(expected, home.FindByName<Label>("Hours").Text + " To " + home.FindByName<Label>("Hours1").Text);
+            Assert.Equal(expected, home.FindByName<Label>("StartTimelbl").Text + " To " + home.FindByName<Label>("EndTimelbl").Text);
         }
 
         [Fact]
@@ -37,8 +37,8 @@ namespace GarteVia.Tests
 
             var find = Assert.IsType<FindPage>(Run.Shown);
             Assert.Equal("Tue,15 Dec 2026", find.FindByName<Label>("Datelbl").Text);
-            Run.Near("3:18 PM", find.FindByName<Label>("Hours").Text);
-            Run.Near("4:41 PM", find.FindByName<Label>("Hours1").Text);
+            Run.Near("3:18 PM", find.FindByName<Label>("StartTimelbl").Text);
+            Run.Near("4:41 PM", find.FindByName<Label>("EndTimelbl").Text);
 
             Run.Click(find.FindByName<ImageButton>("Back"));
 

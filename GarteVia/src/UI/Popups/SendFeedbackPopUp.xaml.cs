@@ -75,21 +75,21 @@ namespace GarteVia.UI.Popups
                     // This must run before load(), because load() sends whatever IpAdress holds.
                     // If the lookup finds no address, the previous value, or null, is sent.
                     GetLocalIPAddress();
-                    ApiProperty task = await load();
-                    if (task != null)
+                    ApiProperty reply = await load();
+                    if (reply != null)
                     {
                         // Success requires both a posted flag and no error text.
-                        if (task.Posted == true && string.IsNullOrEmpty(task.Error))
+                        if (reply.Posted == true && string.IsNullOrEmpty(reply.Error))
                         {
                             // Each outcome first pops the loading screen pushed above, then shows
                             // its alert on top of the popup.
                             await PopupNavigation.Instance.PopAsync(true);
                             await PopupNavigation.Instance.PushAsync(new AlertPopUp("Success", "Thanks for your Suggestion"), true);
                         }
-                        else if (task.Posted == false && !string.IsNullOrEmpty(task.Error))
+                        else if (reply.Posted == false && !string.IsNullOrEmpty(reply.Error))
                         {
                             await PopupNavigation.Instance.PopAsync(true);
-                            await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", task.Error), true);
+                            await PopupNavigation.Instance.PushAsync(new AlertPopUp("Error", reply.Error), true);
                         }
                         else
                         {
@@ -120,22 +120,22 @@ namespace GarteVia.UI.Popups
         {
             string url = Environment.GetEnvironmentVariable("GARTEVIA_FEEDBACK_URL") ?? "https://feedback.example";
             var client = new RestClient(url);
-            var repAPI = new RestRequest(url + "/api/feedback");
-            repAPI.Method = Method.POST;
-            repAPI.AddParameter("secret", "YOUR_FEEDBACK_SECRET");
-            repAPI.AddParameter("message", message);
-            repAPI.AddParameter("appname", appname);
-            repAPI.AddParameter("ip", IpAdress);
-            IRestResponse responsePJ = await client.ExecuteAsync(repAPI);
+            var request = new RestRequest(url + "/api/feedback");
+            request.Method = Method.POST;
+            request.AddParameter("secret", "YOUR_FEEDBACK_SECRET");
+            request.AddParameter("message", message);
+            request.AddParameter("appname", appname);
+            request.AddParameter("ip", IpAdress);
+            IRestResponse response = await client.ExecuteAsync(request);
             // RestSharp reports transport failures through ErrorMessage instead of throwing. The
             // message is passed on as Error with Posted false, so the caller shows it to the user.
-            if (!string.IsNullOrEmpty(responsePJ.ErrorMessage))
+            if (!string.IsNullOrEmpty(response.ErrorMessage))
             {
-                return new ApiProperty { Posted = false, Error = responsePJ.ErrorMessage };
+                return new ApiProperty { Posted = false, Error = response.ErrorMessage };
             }
             try
             {
-                JObject jsonResponse = (JObject)JsonConvert.DeserializeObject(responsePJ.Content);
+                JObject jsonResponse = (JObject)JsonConvert.DeserializeObject(response.Content);
                 // The reply must be JSON with a boolean "result". That value becomes Posted, and Value
                 // keeps the last one received.
                 Value = (bool)jsonResponse["result"];

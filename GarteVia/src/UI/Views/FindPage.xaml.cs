@@ -39,8 +39,8 @@ namespace GarteVia.UI.Views
             // error popup and the labels stay as they were.
             if(SetData())
             {
-                Hours.Text = SetStarttime.ToString("h:mm tt");
-                Hours1.Text = setendtime.ToString("h:mm tt");
+                StartTimelbl.Text = SetStarttime.ToString("h:mm tt");
+                EndTimelbl.Text = setendtime.ToString("h:mm tt");
             }
 
         }
@@ -63,13 +63,13 @@ namespace GarteVia.UI.Views
         /// </summary>
         public static void GetTimeZone()
         {
-            string times = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
-            if (times != null)
+            string offset = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
+            if (offset != null)
             {
                 // The offset text, without its sign, has the form "hh:mm:ss", so an offset of
                 // 05:30:00 gives hour "05" and minutes "30", stored as "05.30" ("-05.30" west).
-                string hour = times.Substring(0, 2);
-                string minits = times.Substring(3, 2);
+                string hour = offset.Substring(0, 2);
+                string minits = offset.Substring(3, 2);
                 timezone = (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) < TimeSpan.Zero ? "-" : "") + hour + "." + minits;
             }
         }

@@ -85,8 +85,8 @@ namespace GarteVia.UI.Views
 
 
             // This is a fixed 12-hour format with AM/PM, regardless of the device setting.
-            Hours.Text = SetStarttime.ToString("h:mm tt");
-            Hours1.Text = setendtime.ToString("h:mm tt");
+            StartTimelbl.Text = SetStarttime.ToString("h:mm tt");
+            EndTimelbl.Text = setendtime.ToString("h:mm tt");
 
             // MainGrid starts hidden in XAML. If StartProcess throws, it stays hidden and only the
             // alert from the constructor is shown.
@@ -143,46 +143,46 @@ namespace GarteVia.UI.Views
             // This overwrites Global.rahukaal.DateTimenow with the current moment, so the lookup
             // here is always for now, never for a date picked earlier with the picker.
             GetToday();
-            string api = null;
+            string timings = null;
             // When no city is stored, the place name "New Delhi" is passed, while the stored
             // longitude, latitude and time zone are still used.
             if (Global.rahukaal.city == "")
             {
-                api = ObralinDat.AstroManager.GetRahuKaalForDay(Global.rahukaal.DateTimenow, Convert.ToDouble(Global.rahukaal.Timezone), Global.rahukaal.Logitude.ToString(), Global.rahukaal.Latitude.ToString(), "New Delhi", Calculator202x.Calculator.AyanamshName.Lahiri);
+                timings = ObralinDat.AstroManager.GetRahuKaalForDay(Global.rahukaal.DateTimenow, Convert.ToDouble(Global.rahukaal.Timezone), Global.rahukaal.Logitude.ToString(), Global.rahukaal.Latitude.ToString(), "New Delhi", Calculator202x.Calculator.AyanamshName.Lahiri);
 
             }
             else
             {
-                api = ObralinDat.AstroManager.GetRahuKaalForDay(Global.rahukaal.DateTimenow, Convert.ToDouble(Global.rahukaal.Timezone), Global.rahukaal.Logitude.ToString(), Global.rahukaal.Latitude.ToString(), Global.rahukaal.city, Calculator202x.Calculator.AyanamshName.Lahiri);
+                timings = ObralinDat.AstroManager.GetRahuKaalForDay(Global.rahukaal.DateTimenow, Convert.ToDouble(Global.rahukaal.Timezone), Global.rahukaal.Logitude.ToString(), Global.rahukaal.Latitude.ToString(), Global.rahukaal.city, Calculator202x.Calculator.AyanamshName.Lahiri);
 
             }
 
 
-            if (!string.IsNullOrEmpty(api))
+            if (!string.IsNullOrEmpty(timings))
             {
                 // The result is expected as "<start> To <end>", e.g. "7:30 AM To 9:00 AM". A text
                 // ending in "To" has no end part, so only the start is taken here.
-                if (!api.Trim().EndsWith("To"))
+                if (!timings.Trim().EndsWith("To"))
                 {
                     // LastIndexOf is used, so if " To " occurs twice the split is at the last one.
-                    var lastday = api.LastIndexOf(" To ");
+                    var pos = timings.LastIndexOf(" To ");
 
-                    if (lastday >= 0)
+                    if (pos >= 0)
                     {
                         // For "7:30 AM To 9:00 AM", the separator is found at index 7, which gives
                         // "7:30 AM".
-                        firstTime = api.Substring(0, lastday);
+                        firstTime = timings.Substring(0, pos);
                     }
                 }
-                if (!api.Trim().StartsWith("To"))
+                if (!timings.Trim().StartsWith("To"))
                 {
                     // Adding 4 skips the separator itself, so the end part starts right after " To
                     // ". The example gives "9:00 AM". With no separator the index is 3, and the end
                     // part is not taken.
-                    var startday = api.LastIndexOf(" To ") + 4;
+                    var pos = timings.LastIndexOf(" To ") + 4;
 
-                    if (startday >= 4)
-                        lastTime = api.Substring(startday);
+                    if (pos >= 4)
+                        lastTime = timings.Substring(pos);
                 }
                 // firstTime and lastTime are static, so a part that is not parsed keeps its value
                 // from the previous call.
@@ -203,10 +203,9 @@ namespace GarteVia.UI.Views
         }
 
         //Get Time Format For Device
-        private bool CheckIsTwelveTimeFormat()
+        private bool CheckIsTwentyFourHourFormat()
         {
-            bool is24TimeFormat = DateFormat.Is24HourFormat(Android.App.Application.Context);
-            return is24TimeFormat;
+            return DateFormat.Is24HourFormat(Android.App.Application.Context);
         }
 
         //Get Today Date
@@ -228,16 +227,16 @@ namespace GarteVia.UI.Views
 
         {
             // TimeSpan.ToString gives "hh:mm:ss", e.g. "05:30:00"; the sign is put back below.
-            var timezone1 = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
+            var offset = TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow).Duration().ToString();
 
 
 
-            if (timezone1 != null)
+            if (offset != null)
             {
                 // For "05:30:00" this takes "05" and "30" and yields "05.30", and "-05.30" west of
                 // UTC. The result is a string, not a decimal hour.
-                var firstpart = timezone1.Substring(0, 2);
-                var secondpart = timezone1.Substring(3, 2);
+                var firstpart = offset.Substring(0, 2);
+                var secondpart = offset.Substring(3, 2);
                 timezone = (TimeZoneInfo.Local.GetUtcOffset(DateTime.UtcNow) < TimeSpan.Zero ? "-" : "") + firstpart + "." + secondpart;
             }
         }

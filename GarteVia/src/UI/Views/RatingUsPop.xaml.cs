@@ -17,7 +17,7 @@ namespace GarteVia.UI.Views
             InitializeComponent();
             // Starts with the wait indicator hidden and the heading and buttons shown, whatever
             // the markup defaults are.
-            main2.IsVisible = true;
+            RateButtons.IsVisible = true;
             ProgressBarView.IsVisible = false;
             FeedbackGrid.IsVisible = true;
             Heading.IsVisible = true;

@@ -30,11 +30,11 @@ namespace GarteVia.UI.Views
         /// </summary>
         protected override bool OnBackButtonPressed()
         {
-            ApplikeModel.Applike AL = ApplikeModel.Get();
+            ApplikeModel.Applike applike = ApplikeModel.Get();
 
             // The like popup appears only once the stored count reaches 6 and the user has not
             // opted out; otherwise back closes the app.
-            if (!AL.IsNeverShow && AL.LikeCount >= 6)
+            if (!applike.IsNeverShow && applike.LikeCount >= 6)
             {
                 PopupNavigation.Instance.PushAsync(new Popups.LikeAppPopUp());
             }
@@ -62,15 +62,15 @@ namespace GarteVia.UI.Views
             {
                 Enteries = DependencyService.Get<ISQLite>().FindDirection(Searchboxtxtbox.Text);
 
-                List<GetDirection> gg = new List<GetDirection>();
+                List<GetDirection> cities = new List<GetDirection>();
                 foreach (var item in Enteries)
                 {
                     // The country column holds the country ID as text; it is replaced by the
                     // country name for display. A non-numeric ID throws here.
-                    gg.Add(new GetDirection() { name = item.name, id = item.id, CountryID = DependencyService.Get<ISQLite>().GetCountryName(Convert.ToInt32(item.CountryID)) });
+                    cities.Add(new GetDirection() { name = item.name, id = item.id, CountryID = DependencyService.Get<ISQLite>().GetCountryName(Convert.ToInt32(item.CountryID)) });
                 }
-                CityList.ItemsSource = gg;
-                if (gg.Count == 0)
+                CityList.ItemsSource = cities;
+                if (cities.Count == 0)
                 {
                     checkgrid.IsVisible = true;
                 }
@@ -87,14 +87,14 @@ namespace GarteVia.UI.Views
             {
                 Enteries = DependencyService.Get<ISQLite>().FindDirection(Searchboxtxtbox.Text);
 
-                List<GetDirection> gg = new List<GetDirection>();
+                List<GetDirection> cities = new List<GetDirection>();
                 foreach (var item in Enteries)
                 {
                     // Unlike the text-changed handler, this leaves CountryID unset, so the second
                     // label of each row is blank.
-                    gg.Add(new GetDirection() { name = item.name, id = item.id });
+                    cities.Add(new GetDirection() { name = item.name, id = item.id });
                 }
-                CityList.ItemsSource = gg;
+                CityList.ItemsSource = cities;
             }
         }
 
@@ -163,13 +163,13 @@ namespace GarteVia.UI.Views
             // Duration() drops the sign so the hour and minute digits can be cut from fixed
             // positions; the sign is added back below. Example: -05:30:00 becomes "05:30:00",
             // giving "-05.30".
-            var x = offset.Duration().ToString();
+            var offsetText = offset.Duration().ToString();
             // Assumes the offset string starts with two hour digits, which holds for offsets under
             // one day.
-            var data1 = x.Substring(0, 2);
-            var data2 = x.Substring(3, 2);
+            var hours = offsetText.Substring(0, 2);
+            var minutes = offsetText.Substring(3, 2);
             // Minutes are kept as written, so a 30-minute offset gives ".30", not ".5".
-            Global.rahukaal.Timezone = (offset < TimeSpan.Zero ? "-" : "") + data1 + "." + data2;
+            Global.rahukaal.Timezone = (offset < TimeSpan.Zero ? "-" : "") + hours + "." + minutes;
         }
 
         /// <summary>
