@@ -28,27 +28,27 @@ namespace GarteVia.Droid
             // native control.
             if (e.OldElement == null)
             {
-                var testAdView = new AdView(base.Context);
+                var adView = new AdView(base.Context);
 
                 var adSize = ((AdBanner1)Element).Size;
                 switch (adSize)
                 {
-                    case AdBanner1.Sizes.Standardbanner: testAdView.AdSize = AdSize.Banner; break;
-                    case AdBanner1.Sizes.LargeBanner: testAdView.AdSize = AdSize.LargeBanner; break;
-                    case AdBanner1.Sizes.MediumRectangle: testAdView.AdSize = AdSize.MediumRectangle; break;
-                    case AdBanner1.Sizes.FullBanner: testAdView.AdSize = AdSize.FullBanner; break;
-                    case AdBanner1.Sizes.Leaderboard: testAdView.AdSize = AdSize.Leaderboard; break;
-                    case AdBanner1.Sizes.SmartBannerPortrait: testAdView.AdSize = AdSize.SmartBanner; break;
+                    case AdBanner1.Sizes.Standardbanner: adView.AdSize = AdSize.Banner; break;
+                    case AdBanner1.Sizes.LargeBanner: adView.AdSize = AdSize.LargeBanner; break;
+                    case AdBanner1.Sizes.MediumRectangle: adView.AdSize = AdSize.MediumRectangle; break;
+                    case AdBanner1.Sizes.FullBanner: adView.AdSize = AdSize.FullBanner; break;
+                    case AdBanner1.Sizes.Leaderboard: adView.AdSize = AdSize.Leaderboard; break;
+                    case AdBanner1.Sizes.SmartBannerPortrait: adView.AdSize = AdSize.SmartBanner; break;
                     // Any size value not listed falls back to the standard banner.
-                    default: testAdView.AdSize = AdSize.Banner; break;
+                    default: adView.AdSize = AdSize.Banner; break;
 
                 }
 
-                testAdView.AdUnitId = "ca-app-pub-0000000000000000/0000000000";
-                testAdView.LoadAd(new AdRequest.Builder().Build());
+                adView.AdUnitId = "ca-app-pub-0000000000000000/0000000000";
+                adView.LoadAd(new AdRequest.Builder().Build());
                 // The ad request is started before the view is handed to Forms, so loading may
                 // finish after it is placed.
-                SetNativeControl(testAdView);
+                SetNativeControl(adView);
             }
         }
     }

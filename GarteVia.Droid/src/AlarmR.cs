@@ -26,46 +26,46 @@ namespace GarteVia.Droid
             try
             {
                 LocalNotificationsImplementation.NotificationIconId = Resource.Mipmap.icon;
-                RahukaalModel rahutimimng = HomePage.GetRahuTiming();
-                if (rahutimimng != null)
+                RahukaalModel rahuTiming = HomePage.GetRahuTiming();
+                if (rahuTiming != null)
                 {
                     // Both times have to be present here, as both are parsed below.
-                    if (rahutimimng.RahuStartTime != null && rahutimimng.RahuEndTime != null)
+                    if (rahuTiming.RahuStartTime != null && rahuTiming.RahuEndTime != null)
                     {
 
                         // The time of day of each whole time, AM or PM, e.g. "3:18 PM" is 15:18.
-                        TimeSpan startTime = Convert.ToDateTime(rahutimimng.RahuStartTime).TimeOfDay;
-                        TimeSpan EndTime = Convert.ToDateTime(rahutimimng.RahuEndTime).TimeOfDay;
-                        SetStartDate = Convert.ToDateTime(rahutimimng.RahuStartTime).ToString("h:mm tt");
-                        SetEndDate = Convert.ToDateTime(rahutimimng.RahuEndTime).ToString("h:mm tt");
+                        TimeSpan startTime = Convert.ToDateTime(rahuTiming.RahuStartTime).TimeOfDay;
+                        TimeSpan endTime = Convert.ToDateTime(rahuTiming.RahuEndTime).TimeOfDay;
+                        SetStartDate = Convert.ToDateTime(rahuTiming.RahuStartTime).ToString("h:mm tt");
+                        SetEndDate = Convert.ToDateTime(rahuTiming.RahuEndTime).ToString("h:mm tt");
                         string message = SetStartDate + " To " + SetEndDate;
                         CrossLocalNotifications.Current.Show("Today's Rahukaal Timing", message, 101);
 
                         // The calendar starts at now, so only the clock fields change and the
                         // alarm lands on today's date; a time already past fires at once.
-                        Android.Icu.Util.Calendar firecal = new GregorianCalendar();
-                        firecal.Set(CalendarField.HourOfDay, startTime.Hours);
-                        firecal.Set(CalendarField.Minute, startTime.Minutes);
-                        firecal.Set(CalendarField.Second, startTime.Seconds);
+                        Android.Icu.Util.Calendar startcal = new GregorianCalendar();
+                        startcal.Set(CalendarField.HourOfDay, startTime.Hours);
+                        startcal.Set(CalendarField.Minute, startTime.Minutes);
+                        startcal.Set(CalendarField.Second, startTime.Seconds);
 
-                        var intent1 = new Intent(Android.App.Application.Context, typeof(TodayAlarm));
-                        PendingIntent pendingIntent1 = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, intent1, PendingIntentFlags.UpdateCurrent);
+                        var startIntent = new Intent(Android.App.Application.Context, typeof(TodayAlarm));
+                        PendingIntent startPendingIntent = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, startIntent, PendingIntentFlags.UpdateCurrent);
                         var alarmManager = Android.App.Application.Context.GetSystemService(Context.AlarmService) as AlarmManager;
                         // Request code 1 is shared with DeleteAlarm, which cancels this same
                         // repeating alarm; it repeats every 30 minutes.
-                        alarmManager.SetRepeating(AlarmType.RtcWakeup, firecal.TimeInMillis, AlarmManager.IntervalHalfHour, pendingIntent1);
+                        alarmManager.SetRepeating(AlarmType.RtcWakeup, startcal.TimeInMillis, AlarmManager.IntervalHalfHour, startPendingIntent);
 
                        
-                        Android.Icu.Util.Calendar firecal1 = new GregorianCalendar();
-                        firecal1.Set(CalendarField.HourOfDay, EndTime.Hours);
-                        firecal1.Set(CalendarField.Minute, EndTime.Minutes);
-                        firecal1.Set(CalendarField.Second, EndTime.Seconds);
+                        Android.Icu.Util.Calendar endcal = new GregorianCalendar();
+                        endcal.Set(CalendarField.HourOfDay, endTime.Hours);
+                        endcal.Set(CalendarField.Minute, endTime.Minutes);
+                        endcal.Set(CalendarField.Second, endTime.Seconds);
 
-                        var intent2 = new Intent(Android.App.Application.Context, typeof(DeleteAlarm));
-                        PendingIntent pendingIntent2 = PendingIntent.GetBroadcast(Android.App.Application.Context, 2, intent2, PendingIntentFlags.UpdateCurrent);
+                        var endIntent = new Intent(Android.App.Application.Context, typeof(DeleteAlarm));
+                        PendingIntent endPendingIntent = PendingIntent.GetBroadcast(Android.App.Application.Context, 2, endIntent, PendingIntentFlags.UpdateCurrent);
                         // A one-shot alarm at the end time, with request code 2, runs DeleteAlarm
                         // to stop the repeats.
-                        alarmManager.Set(AlarmType.RtcWakeup, firecal1.TimeInMillis, pendingIntent2);
+                        alarmManager.Set(AlarmType.RtcWakeup, endcal.TimeInMillis, endPendingIntent);
                     }
                 }
             }
@@ -75,9 +75,9 @@ namespace GarteVia.Droid
         }
 
         /// <summary>
-        /// Returns true when the device uses 24-hour time, despite the name.
+        /// Returns true when the device uses 24-hour time.
         /// </summary>
-        private bool CheckIsTwelveTimeFormat()
+        private bool CheckIsTwentyFourHourFormat()
         {
             return Android.Text.Format.DateFormat.Is24HourFormat(Android.App.Application.Context);
         }

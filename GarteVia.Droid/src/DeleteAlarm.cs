@@ -18,12 +18,12 @@ namespace GarteVia.Droid
         public override void OnReceive(Context context, Intent intent)
         {
             CrossLocalNotifications.Current.Cancel(102);
-            var intent1 = new Intent(Android.App.Application.Context, typeof(TodayAlarm));
+            var alarmIntent = new Intent(Android.App.Application.Context, typeof(TodayAlarm));
             // Must match AlarmR's intent target and request code 1 so that Cancel finds the same
             // pending alarm.
-            PendingIntent pendingIntent1 = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, intent1, PendingIntentFlags.CancelCurrent);
+            PendingIntent pendingIntent = PendingIntent.GetBroadcast(Android.App.Application.Context, 1, alarmIntent, PendingIntentFlags.CancelCurrent);
             var alarmManager = Android.App.Application.Context.GetSystemService(Context.AlarmService) as AlarmManager;
-            alarmManager.Cancel(pendingIntent1);
+            alarmManager.Cancel(pendingIntent);
             LocalNotificationsImplementation.NotificationIconId = Resource.Mipmap.icon;
             CrossLocalNotifications.Current.Show("Today's Rahukaal", "Your Rahukaal End's Now", 103);
 

@@ -43,9 +43,9 @@ namespace GarteVia.Droid
             // When several rows match, the last name wins; with no rows the name from the previous
             // call is returned.
             List<Models.GetData.CountryList> result = con.Query<Models.GetData.CountryList>(Query, countryid);
-            foreach (var param in result)
+            foreach (var country in result)
             {
-                countryname = param.name;
+                countryname = country.name;
             }
 
             return countryname;
@@ -144,16 +144,16 @@ namespace GarteVia.Droid
 
             try
             {
-                List<UserExist> result1 = con.Query<UserExist>(Query);
-                if (result1.Count > 0)
+                List<UserExist> result = con.Query<UserExist>(Query);
+                if (result.Count > 0)
                 {
                     // If several rows exist, the global settings end up holding the last one.
-                    foreach (UserExist response in result1)
+                    foreach (UserExist user in result)
                     {
-                        Global.rahukaal.Timezone = response.timezone;
-                        Global.rahukaal.Logitude = response.longitude;
-                        Global.rahukaal.Latitude = response.latitude;
-                        Global.rahukaal.city = response.city;
+                        Global.rahukaal.Timezone = user.timezone;
+                        Global.rahukaal.Logitude = user.longitude;
+                        Global.rahukaal.Latitude = user.latitude;
+                        Global.rahukaal.city = user.city;
                     }
                     return true;
                 }
