@@ -281,8 +281,7 @@ namespace GarteVia.UI.Views
 
         public static string find(string partnercode, string partnerpass, double latitude, double longitude, string timezones, int day, int month, int year)
         {
-            var _baseUrlgoogle = "https://calendar-service.example/api/rahukaalget/?&partnercode=" + partnercode + "&partnerpass=" + partnerpass + "&latitude=" + latitude + "&longitude=" + longitude + "&timezone=" + timezones + "&day=" + day + "&month=" + month + "&year=" + year;
-            return _baseUrlgoogle;
+            return "https://calendar-service.example/api/rahukaalget/?&partnercode=" + partnercode + "&partnerpass=" + partnerpass + "&latitude=" + latitude + "&longitude=" + longitude + "&timezone=" + timezones + "&day=" + day + "&month=" + month + "&year=" + year;
         }
 
         private void DatePicker_DateSelected(object sender, DateChangedEventArgs e)
