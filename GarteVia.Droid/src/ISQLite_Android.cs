@@ -126,10 +126,10 @@ namespace GarteVia.Droid
         }
 
         /// <summary>
-        /// Despite the name this only inserts row id 1; a second insert with the same id fails if
-        /// id is a key.
+        /// Inserts the chosen place as row id 1; a second insert with the same id fails if id is a
+        /// key.
         /// </summary>
-        public int SaveDelete()
+        public int SaveUser()
         {
                 string Query = "INSERT INTO userdata (id,longitude,latitude,timezone,city) " +
                 "VALUES(?,?,?,?,?);";

@@ -16,7 +16,7 @@ namespace GarteVia
         int Deletedata();
         bool IsUserexist();
         void CloseAppWithToast();
-        int SaveDelete();
+        int SaveUser();
         string GetCountryName(int id);
         void setchogadiaalarm(string value, bool ischecked);
         void checkchogadiaalarm();

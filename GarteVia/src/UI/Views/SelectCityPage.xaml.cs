@@ -177,7 +177,7 @@ namespace GarteVia.UI.Views
         /// it perform -
         /// 1. Getting latest date from device
         /// 2. Getting timezone from device
-        /// 3. Deleting all the data in Sqlitedb
+        /// 3. Saving the place in Sqlitedb
         /// 4. Move to Home page
         /// </summary>
         private async void Submit_Clicked(object sender, EventArgs e)
@@ -187,7 +187,7 @@ namespace GarteVia.UI.Views
             // This overwrites the Timezone that GetData stored from the chosen city, so the device
             // zone is what reaches the home screen.
             GetTimeZone();
-            DependencyService.Get<ISQLite>().SaveDelete();
+            DependencyService.Get<ISQLite>().SaveUser();
 
             // Push before removing this page so the navigation stack is never empty; afterwards
             // back from HomePage does not return here.
@@ -203,7 +203,7 @@ namespace GarteVia.UI.Views
         /// 3. if permission is granted then users location will be fetched using Geolocation Essential
         /// 4. Getting latest date from device
         /// 5. Getting timezone from device
-        /// 6. Deleting all the data in Sqlitedb
+        /// 6. Saving the place in Sqlitedb
         /// 7. Move to Home page
         /// In case exception occurs it will take the user to SelectCity page
         /// </summary>
@@ -238,7 +238,7 @@ namespace GarteVia.UI.Views
 
                         GetTodayDate();
                         GetTimeZone();
-                        DependencyService.Get<ISQLite>().SaveDelete();
+                        DependencyService.Get<ISQLite>().SaveUser();
 
                         await Navigation.PushAsync(new HomePage());
                         Navigation.RemovePage(this);
